@@ -1,0 +1,46 @@
+using System;
+using System.Web;
+using System.Web.Optimization;
+
+namespace TelerikMvcApp1
+{
+    public class KendoCongig
+    {
+        /// <summary>
+        /// Changing this version moves both folders below, so the Kendo script and stylesheet files
+        /// must sit under a folder with exactly this name.
+        /// </summary>
+        public const string VersionKendo = "2014.2.716";
+        public const string KendoScriptFolder = "~/Scripts/kendo/" + VersionKendo + "/";
+        public const string KendoCssFolder = "~/Content/kendo/" + VersionKendo + "/";
+    }
+}
+
+namespace TelerikMvcApp1
+{
+    public class KendoCssImageUrlTransform: KendoCongig, IItemTransform
+    {
+        public string Process(string includedVirtualPath, string input)
+        {
+            // Metro paths are rewritten before images, so the images step also matches the
+            // "images/" text inside the already rewritten Metro paths.
+            string strReplace_A1 = input.Replace("Metro/", VirtualPathUtility.ToAbsolute(KendoCongig.KendoCssFolder + "Metro/"));
+            // Every "images/" substring in the stylesheet is replaced, not only those inside
+            // url(), so any other text with that fragment is rewritten too.
+            string strReplace_A2 = strReplace_A1.Replace("images/", VirtualPathUtility.ToAbsolute(KendoCongig.KendoCssFolder + "images/"));
+            return strReplace_A2;
+        }
+    }
+
+    public class JQueyryUICssImageUrlTransform : IItemTransform
+    {
+        public string Process(string includedVirtualPath, string input)
+        {
+            // ToAbsolute turns the "~" path into an application-rooted path, so images resolve no
+            // matter where the bundle itself is served from.
+            string strReplace_A1 = input.Replace("images/", VirtualPathUtility.ToAbsolute("~/Content/themes/base/images/"));
+            return strReplace_A1;
+        }
+    }
+
+}
