@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="TelerikMvcApp1.MvcApplication" Language="C#" %>
