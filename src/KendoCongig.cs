@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Optimization;
 
@@ -22,12 +23,12 @@ namespace TelerikMvcApp1
     {
         public string Process(string includedVirtualPath, string input)
         {
-            // Metro paths are rewritten before images, so the images step also matches the
-            // "images/" text inside the already rewritten Metro paths.
+            // Metro paths are rewritten before images, so the images step skips the "images/" text
+            // that follows "Metro/" and those paths are not rewritten twice.
             string strReplace_A1 = input.Replace("Metro/", VirtualPathUtility.ToAbsolute(KendoCongig.KendoCssFolder + "Metro/"));
-            // Every "images/" substring in the stylesheet is replaced, not only those inside
+            // Every other "images/" substring in the stylesheet is replaced, not only those inside
             // url(), so any other text with that fragment is rewritten too.
-            string strReplace_A2 = strReplace_A1.Replace("images/", VirtualPathUtility.ToAbsolute(KendoCongig.KendoCssFolder + "images/"));
+            string strReplace_A2 = Regex.Replace(strReplace_A1, "(?<!Metro/)images/", VirtualPathUtility.ToAbsolute(KendoCongig.KendoCssFolder + "images/"));
             return strReplace_A2;
         }
     }

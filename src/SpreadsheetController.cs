@@ -71,7 +71,7 @@ namespace TelerikMvcApp1
             }
             // Passing ModelState makes validation errors come back to the grid with the posted
             // rows.
-            return Json(TimesheetInfo.ToDataSourceResult(request, ModelState));
+            return Json((TimesheetInfo ?? new List<Timesheet>()).ToDataSourceResult(request, ModelState));
         }
 
         [AcceptVerbs(HttpVerbs.Post)]
@@ -93,6 +93,7 @@ namespace TelerikMvcApp1
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult TimeSheet_Destroy([DataSourceRequest]DataSourceRequest request, [Bind(Prefix = "models")]IEnumerable<Timesheet> TimesheetInfo)
         {
+            TimesheetInfo = TimesheetInfo ?? new List<Timesheet>();
             foreach (var TimesheetInfoItem in TimesheetInfo)
             {
             }

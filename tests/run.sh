@@ -8,7 +8,7 @@ site=$(mktemp -d)
 cp -r src/. "$site"
 mkdir -p "$site/Content/kendo/2014.2.716" "$site/Content/themes/base"
 printf '.k-common{}' > "$site/Content/kendo/2014.2.716/kendo.common.min.css"
-printf ".k-i{background:url('Metro/sprite.png')}.k-a{background:url('images/a.png')}" > "$site/Content/kendo/2014.2.716/kendo.metro.min.css"
+printf ".k-i{background:url('Metro/sprite.png')}.k-m{background:url('Metro/images/m.png')}.k-a{background:url('images/a.png')}" > "$site/Content/kendo/2014.2.716/kendo.metro.min.css"
 printf '.ui-icon{background:url("images/ui-icons.png")}' > "$site/Content/themes/base/jquery-ui.css"
 export PORT=${PORT:-18080}
 ./start.sh "$site" > "$site/host.log" 2>&1 &
@@ -44,12 +44,14 @@ check "create" "{\"Data\":[$x,$y],\"Total\":2,\"Errors\":null}" -d "$rows=2" $ur
 check "create invalid row" '{"Data":[],"Total":0,"Errors":{"models[1].quarter1":{"errors":["The value' -d "$rows=abc" $url/Spreadsheet/TimeSheet_Create
 check "update" "{\"Data\":[$x,$z],\"Total\":2,\"Errors\":{\"models[1].quarter1\":{\"errors\":[\"The value" -d "$rows=abc" $url/Spreadsheet/TimeSheet_Update
 check "destroy" "{\"Data\":[$x,$y],\"Total\":2,\"Errors\":null}" -d "$rows=2" $url/Spreadsheet/TimeSheet_Destroy
+check "update without rows" '{"Data":[],"Total":0,"Errors":null}' -d "" $url/Spreadsheet/TimeSheet_Update
+check "destroy without rows" '{"Data":[],"Total":0,"Errors":null}' -d "" $url/Spreadsheet/TimeSheet_Destroy
 proxy="contentType=text/csv&base64=YSxiCg=="
 check "proxy" $'a,b\n\n200 text/csv|nosniff|attachment; filename=t.csv.' -d "$proxy&fileName=t.csv" $url/Spreadsheet/Data_Source_Proxy
 check "proxy without fileName" $'a,b\n\n200 text/csv|nosniff|attachment.' -d "$proxy" $url/Spreadsheet/Data_Source_Proxy
 check "proxy bad base64" $'\n500 text/html||.' -d "contentType=text/csv&base64=a%" $url/Spreadsheet/Data_Source_Proxy
 k=/Content/kendo/2014.2.716
-check "kendo bundle" $'.k-common{}\n'".k-i{background:url('$k/Metro/sprite.png')}.k-a{background:url('$k/images/a.png')}"$'\n200 text/css' $url/Content/kendo/css
+check "kendo bundle" $'.k-common{}\n'".k-i{background:url('$k/Metro/sprite.png')}.k-m{background:url('$k/Metro/images/m.png')}.k-a{background:url('$k/images/a.png')}"$'\n200 text/css' $url/Content/kendo/css
 check "jquery ui bundle" $'.ui-icon{background:url("/Content/themes/base/images/ui-icons.png")}\n200 text/css' $url/Content/themes/base/css
 
 kill $host
