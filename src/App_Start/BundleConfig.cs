@@ -7,8 +7,8 @@ namespace TelerikMvcApp1
         public static void RegisterBundles(BundleCollection bundles)
         {
             bundles.Add(new StyleBundle("~/Content/kendo/css")
-                .Include(KendoCongig.KendoCssFolder + "kendo.common.min.css", new KendoCssImageUrlTransform())
-                .Include(KendoCongig.KendoCssFolder + "kendo.metro.min.css", new KendoCssImageUrlTransform()));
+                .Include(KendoConfig.KendoCssFolder + "kendo.common.min.css", new KendoCssImageUrlTransform())
+                .Include(KendoConfig.KendoCssFolder + "kendo.metro.min.css", new KendoCssImageUrlTransform()));
             bundles.Add(new StyleBundle("~/Content/themes/base/css")
                 .Include("~/Content/themes/base/jquery-ui.css", new JQueyryUICssImageUrlTransform()));
         }

@@ -5,7 +5,7 @@ using System.Web.Optimization;
 
 namespace TelerikMvcApp1
 {
-    public class KendoCongig
+    public class KendoConfig
     {
         /// <summary>
         /// Changing this version moves both folders below, so the Kendo script and stylesheet files
@@ -19,16 +19,16 @@ namespace TelerikMvcApp1
 
 namespace TelerikMvcApp1
 {
-    public class KendoCssImageUrlTransform: KendoCongig, IItemTransform
+    public class KendoCssImageUrlTransform: KendoConfig, IItemTransform
     {
         public string Process(string includedVirtualPath, string input)
         {
             // Metro paths are rewritten before images, so the images step skips the "images/" text
             // that follows "Metro/" and those paths are not rewritten twice.
-            string strReplace_A1 = input.Replace("Metro/", VirtualPathUtility.ToAbsolute(KendoCongig.KendoCssFolder + "Metro/"));
+            string strReplace_A1 = input.Replace("Metro/", VirtualPathUtility.ToAbsolute(KendoConfig.KendoCssFolder + "Metro/"));
             // Every other "images/" substring in the stylesheet is replaced, not only those inside
             // url(), so any other text with that fragment is rewritten too.
-            string strReplace_A2 = Regex.Replace(strReplace_A1, "(?<!Metro/)images/", VirtualPathUtility.ToAbsolute(KendoCongig.KendoCssFolder + "images/"));
+            string strReplace_A2 = Regex.Replace(strReplace_A1, "(?<!Metro/)images/", VirtualPathUtility.ToAbsolute(KendoConfig.KendoCssFolder + "images/"));
             return strReplace_A2;
         }
     }
