@@ -33,7 +33,7 @@ namespace TelerikMvcApp1
         }
     }
 
-    public class JQueyryUICssImageUrlTransform : IItemTransform
+    public class JQueryUICssImageUrlTransform : IItemTransform
     {
         public string Process(string includedVirtualPath, string input)
         {

@@ -10,7 +10,7 @@ namespace TelerikMvcApp1
                 .Include(KendoConfig.KendoCssFolder + "kendo.common.min.css", new KendoCssImageUrlTransform())
                 .Include(KendoConfig.KendoCssFolder + "kendo.metro.min.css", new KendoCssImageUrlTransform()));
             bundles.Add(new StyleBundle("~/Content/themes/base/css")
-                .Include("~/Content/themes/base/jquery-ui.css", new JQueyryUICssImageUrlTransform()));
+                .Include("~/Content/themes/base/jquery-ui.css", new JQueryUICssImageUrlTransform()));
         }
     }
 }
