@@ -25,11 +25,10 @@ namespace TelerikMvcApp1
         {
             // Metro paths are rewritten before images, so the images step skips the "images/" text
             // that follows "Metro/" and those paths are not rewritten twice.
-            string strReplace_A1 = input.Replace("Metro/", VirtualPathUtility.ToAbsolute(KendoConfig.KendoCssFolder + "Metro/"));
+            string metroRewritten = input.Replace("Metro/", VirtualPathUtility.ToAbsolute(KendoConfig.KendoCssFolder + "Metro/"));
             // Every other "images/" substring in the stylesheet is replaced, not only those inside
             // url(), so any other text with that fragment is rewritten too.
-            string strReplace_A2 = Regex.Replace(strReplace_A1, "(?<!Metro/)images/", VirtualPathUtility.ToAbsolute(KendoConfig.KendoCssFolder + "images/"));
-            return strReplace_A2;
+            return Regex.Replace(metroRewritten, "(?<!Metro/)images/", VirtualPathUtility.ToAbsolute(KendoConfig.KendoCssFolder + "images/"));
         }
     }
 
@@ -39,8 +38,7 @@ namespace TelerikMvcApp1
         {
             // ToAbsolute turns the "~" path into an application-rooted path, so images resolve no
             // matter where the bundle itself is served from.
-            string strReplace_A1 = input.Replace("images/", VirtualPathUtility.ToAbsolute("~/Content/themes/base/images/"));
-            return strReplace_A1;
+            return input.Replace("images/", VirtualPathUtility.ToAbsolute("~/Content/themes/base/images/"));
         }
     }
 
